@@ -153,7 +153,7 @@ public class Configuration : MonoBehaviour
 				break;
 				
 			case SystemLanguage.Norwegian:
-				xres = "hu";
+				xres = "no";
 				break;
 			
 			case SystemLanguage.Polish:
