@@ -24,16 +24,16 @@ public class CameraTilt : MonoBehaviour
 			//CameraLook.XZ
 			if(TiltUtils.cameraLook() == CameraLook.XZ) {
 				// Positive and negative tilt scale by separate limits; min holds negative values,
-				// so dir.x -0.5 with min.x -1 gives +0.5.
+				// so dir.x -0.5 with min.x -1 gives -0.5.
 				if(dir.x >= 0)
 					dir.x *= max.x;
 				else
-					dir.x *= min.x;
+					dir.x *= -min.x;
 					
 				if(dir.z >= 0)
 					dir.z *= max.y;
 				else
-					dir.z *= min.y;
+					dir.z *= -min.y;
 				
 				dir.x += initialPos.x;
 				// Depth axis keeps the current position so only the plane facing the view moves.
@@ -45,12 +45,12 @@ public class CameraTilt : MonoBehaviour
 				if(dir.x >= 0)
 					dir.x *= max.x;
 				else
-					dir.x *= min.x;
+					dir.x *= -min.x;
 					
 				if(dir.y >= 0)
 					dir.y *= max.y;
 				else
-					dir.y *= min.y;
+					dir.y *= -min.y;
 				
 				dir.x += initialPos.x;
 				dir.y += initialPos.y;

@@ -39,12 +39,18 @@ public class InteractionUtils : MonoBehaviour
 	public void Update()
 	{
 		if(CursorUtils.hitState() != HitState.Down) return;
-		foreach(var t in objects.ToArray()) {
-			// An inactive object is never hit, so two icons can share one place.
-			if(!t.obj || !t.obj.activeInHierarchy) continue;
-			var ray = CursorUtils.ray(t.cam);
-			if(ray != null && t.obj.GetComponent<Collider>().bounds.IntersectRay((Ray)ray))
-				t.target.SendMessage(t.method);
-		}
+		// Hits are found before any message is sent, so a handler that shows another object at the
+		// same place does not pass the tap on to it.
+		var hits = objects.FindAll(isHit);
+		foreach(var t in hits)
+			t.target.SendMessage(t.method);
+	}
+
+	private static bool isHit(Tappable t)
+	{
+		// An inactive object is never hit, so two icons can share one place.
+		if(!t.obj || !t.obj.activeInHierarchy) return false;
+		var ray = CursorUtils.ray(t.cam);
+		return ray != null && t.obj.GetComponent<Collider>().bounds.IntersectRay((Ray)ray);
 	}
 }

@@ -10,9 +10,11 @@ public static class ChartboostAndroid
 	public static bool noFill;
 	static readonly HashSet<string> cached = new HashSet<string>();
 
+	/// <summary>A new session starts with nothing cached.</summary>
 	public static void init(string appId, string appSignature, bool shouldRequestInterstitialsInFirstSession)
 	{
 		Debug.Log("Chartboost init " + appId);
+		cached.Clear();
 	}
 
 	public static void cacheInterstitial(string location)
