@@ -41,8 +41,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value) { activeSelf = value; }
@@ -88,7 +86,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public string tag { get { return gameObject.tag; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 	}
