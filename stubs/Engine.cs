@@ -221,13 +221,16 @@ namespace UnityEngine
 		/// <summary>Sends a message such as OnApplicationPause(bool) or OnApplicationQuit to every behaviour.</summary>
 		public static void Broadcast(string methodName, params object[] value)
 		{
-			foreach (var b in objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()))
+			foreach (var b in Behaviours())
 				Call(b, methodName, value.FirstOrDefault(), value.Length > 0);
 		}
 
+		/// <summary>Every behaviour of every object, as they stand when called.</summary>
+		static MonoBehaviour[] Behaviours() { return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray(); }
+
 		static IEnumerable<MonoBehaviour> Running()
 		{
-			foreach (var b in objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray()))
+			foreach (var b in Behaviours())
 				if (b && b.enabled && b.gameObject.activeInHierarchy) yield return b;
 		}
 
