@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the engine's part: loads the first scene and runs 60 frames a second. Each line "X Y" on
-/// standard input is a tap at that screen pixel. Stops when a scene it cannot build is loaded, or a
+/// standard input is a tap at that screen pixel; other lines are skipped. Stops when a scene it cannot build is loaded, or a
 /// few seconds after its input ends.
 /// </summary>
 public static class Program
@@ -39,9 +39,14 @@ public static class Program
 			else if (taps.TryDequeue(out var line))
 			{
 				var xy = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-				var at = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
-				Input.touches = new[] { new Touch { position = at, phase = TouchPhase.Began } };
-				release = new Touch { position = at, phase = TouchPhase.Ended };
+				if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+					&& float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y))
+				{
+					var at = new Vector2(x, y);
+					Input.touches = new[] { new Touch { position = at, phase = TouchPhase.Began } };
+					release = new Touch { position = at, phase = TouchPhase.Ended };
+				}
+				else Console.WriteLine("A tap is typed as X Y, skipped: " + line);
 			}
 			if (inputEnded && taps.IsEmpty && stopAt == float.MaxValue) stopAt = Time.time + SECONDS_AFTER_INPUT;
 			Engine.Frame();

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's built-in components: Transform, Camera (orthographic), Renderer,
 // Collider, GUITexture, AudioSource, and the TextAsset and AudioListener the scripts use. Nothing is drawn
-// or heard.
+// or heard; AudioListener prints each volume set.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -109,9 +109,16 @@ namespace UnityEngine
 		public void Play() { isPlaying = true; }
 	}
 
+	/// <summary>Plays the speakers' part: each volume a script sets is printed.</summary>
 	public static class AudioListener
 	{
-		public static float volume = 1;
+		static float level = 1;
+
+		public static float volume
+		{
+			get { return level; }
+			set { level = value; System.Console.WriteLine("Volume: " + value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+		}
 	}
 
 	public class TextAsset : Object

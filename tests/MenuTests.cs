@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -72,5 +73,6 @@ public class MenuTests : EngineTest
 		Assert.True(GameObject.Find("Sound").GetComponent<AudioSource>().isPlaying);
 		Tap(SOUND_X, SOUND_Y);
 		Assert.False(Configuration.soundIsOn());
+		Assert.Equal(new[] { "Volume: 0", "Volume: 1", "Volume: 0" }, log.ToString().Split('\n').Where(l => l.StartsWith("Volume: ")));
 	}
 }
