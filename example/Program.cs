@@ -6,8 +6,8 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the engine's part: loads the first scene and runs 60 frames a second. Each line "X Y" on
-/// standard input is a tap at that screen pixel; other lines are skipped. Stops when a scene it cannot build is loaded, or a
-/// few seconds after its input ends.
+/// standard input is a tap at that screen pixel; other lines are skipped. Stops when a scene it
+/// cannot build is loaded, or a few seconds after its input ends.
 /// </summary>
 public static class Program
 {
