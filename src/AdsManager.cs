@@ -57,9 +57,9 @@ public class AdsManager : MonoBehaviour
 			// Counter is persisted through Configuration, so the cadence carries across sessions.
 			Configuration.adOccurrence(Configuration.adOccurrence() + 1);
 		
-			// With NUMBER_OF_CLICKS 3 an ad is tried on clicks 3, 6, 9. A value of 0 makes this
-			// modulo throw.
-			if(Configuration.adOccurrence() % NUMBER_OF_CLICKS == 0) {
+			// With NUMBER_OF_CLICKS 3 an ad is tried on clicks 3, 6, 9; with 0 (or none given) on
+			// every click.
+			if(NUMBER_OF_CLICKS == 0 || Configuration.adOccurrence() % NUMBER_OF_CLICKS == 0) {
 				chooseAdNetworkAndShowAd();
 			}
 		} else {

@@ -14,12 +14,12 @@ public class BlackFader : MonoBehaviour
 
 	public virtual void Awake ()
 	{
-		// Survives scene loads so one fader can cover transitions; later copies also persist but
-		// do not take over instance.
+		// Survives scene loads so one fader can cover transitions; a later copy is destroyed.
 		DontDestroyOnLoad(gameObject);
 		
 		if (instance) { //just block something like reimplementing the fader due to awake execution
 			print ("Only one instance of the BlackFader script in a scene is allowed");
+			Destroy(gameObject);
 		} else {
 			instance = this;
 			// Hidden until a fade is requested.

@@ -129,7 +129,7 @@ public class MobileCoreOperations : MonoBehaviour
     /// </summary>
     public virtual void OnApplicationPause(bool isPaused)
     {
-        if(!isPaused)
+        if(!isPaused && mCore != null)
         {
             mCore.RefreshOffers();
         }

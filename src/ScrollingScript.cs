@@ -14,13 +14,14 @@ public class ScrollingScript : MonoBehaviour
     public float maxBound = 10;
     bool moved;
     int scrollVelocity;
-    int timeTouchPhaseEnded;
+    float timeTouchPhaseEnded;
     Bounds bounds;
 
     public virtual void Start()
     {
         // Bounds start at the object's position with zero size and grow to cover every child
-        // renderer, in world space.
+        // renderer, in world space; they are kept in the object's own space, which TransformPoint
+        // maps back to the world as it scrolls.
         bounds = new Bounds(transform.position, Vector3.zero);
         Renderer[] renderers = null;
         renderers = gameObject.GetComponentsInChildren<Renderer>();
@@ -28,6 +29,7 @@ public class ScrollingScript : MonoBehaviour
         {
             bounds.Encapsulate(g.bounds);
         }
+        bounds.SetMinMax(transform.InverseTransformPoint(bounds.min), transform.InverseTransformPoint(bounds.max));
         // Edges become world x at the screen sides at the menu's depth, inset by the inspector
         // values; e.g. a left screen edge at -8 and minBound 1 gives -7.
         minBound = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, CursorUtils.distanceFromCam(gameObject))).x + minBound;
@@ -57,8 +59,7 @@ public class ScrollingScript : MonoBehaviour
             if (!(Mathf.Abs(CursorUtils.deltaPosition().x) < MIN_DELTA_POS_AUTOSCROLL))
                 scrollVelocity = UnityBuiltins.parseInt(CursorUtils.deltaPosition().x / CursorUtils.deltaTime());
             else scrollVelocity = 0 ;
-            // Truncated to whole seconds, so the decay start can be up to a second early.
-            timeTouchPhaseEnded = (int)Time.time;
+            timeTouchPhaseEnded = Time.time;
         }
         if (CursorUtils.hitState() == HitState.UpNoChange && !PopupManager.isPopupActive())
         {
@@ -72,7 +73,7 @@ public class ScrollingScript : MonoBehaviour
                 var tmpPosition = transform.position;
                 tmpPosition.x += speedPerSecond * Time.deltaTime * SCROLL_SPEED;
                 transform.position = tmpPosition;
-                if (!(timeSinceReleasedTouch < INERTIA_DURATION))
+                if (!(timeSinceReleasedTouch < 1))
                     scrollVelocity = 0;
             }
         }

@@ -54,6 +54,7 @@ namespace UnityEngine
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
 		public Vector3 min { get { return center - size / 2; } }
 		public Vector3 max { get { return center + size / 2; } }
+		public void SetMinMax(Vector3 min, Vector3 max) { center = (min + max) / 2; size = max - min; }
 
 		public void Encapsulate(Bounds b)
 		{

@@ -125,6 +125,11 @@ public class AdTests : EngineTest
 		AdsManager.ADS_ENABLED = false;
 		AdsManager.instance.showAd(true, true);
 		Assert.Equal(mopubShown + 2, MoPubAndroid.shown);
+		// With no click count every click tries an ad.
+		AdsManager.ADS_ENABLED = true;
+		AdsManager.NUMBER_OF_CLICKS = 0;
+		AdsManager.instance.showAd(false, true);
+		Assert.False(ChartboostAndroid.hasCachedInterstitial("Default"));
 	}
 
 	[Fact]

@@ -55,15 +55,18 @@ public class ScriptTests : EngineTest
 	{
 		GUITexture tex = null;
 		BlackFader fader = null;
+		GameObject copy = null;
 		LoadScene(() =>
 		{
 			var go = new GameObject("Fader");
 			tex = go.AddComponent<GUITexture>();
 			fader = go.AddComponent<BlackFader>();
 			fader.guiTex = tex;
-			new GameObject("Copy").AddComponent<BlackFader>().guiTex = tex;
+			copy = new GameObject("Copy");
+			copy.AddComponent<BlackFader>().guiTex = copy.AddComponent<GUITexture>();
 		});
 		Assert.Equal(1, Count("Only one instance of the BlackFader"));
+		Assert.False(copy);
 		fader.StartCoroutine(fader.fadeIn());
 		Frames(15);
 		Assert.InRange(tex.color.a, 0.1f, 0.5f);
@@ -92,7 +95,7 @@ public class ScriptTests : EngineTest
 		Assert.Equal(1, receiver.calls);
 	}
 
-	static GameObject ScrollingScene()
+	static GameObject ScrollingScene(float x = 0)
 	{
 		new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
 		new GameObject("Input").AddComponent<CursorUtils>();
@@ -102,6 +105,7 @@ public class ScriptTests : EngineTest
 		var page = new GameObject("Page");
 		page.AddComponent<Renderer>().size = new Vector3(40, 2, 0);
 		page.transform.parent = menu.transform;
+		menu.transform.position = new Vector3(x, 0, 0);
 		Engine.Frame();
 		return menu;
 	}
@@ -109,10 +113,10 @@ public class ScriptTests : EngineTest
 	[Fact]
 	public void Scrolling_DragMovesFlickGlidesAndSlowsEdgesStayInside()
 	{
-		var menu = ScrollingScene().transform;
+		var menu = ScrollingScene(3).transform;
 		Touch(400, 200, TouchPhase.Began);
 		Touch(420, 200, TouchPhase.Moved, 20);
-		Assert.Equal(0.2f, menu.position.x, 3);
+		Assert.Equal(3.2f, menu.position.x, 3);
 		Touch(420, 200, TouchPhase.Ended);
 		Frames(2);
 		float before = menu.position.x;
