@@ -56,13 +56,7 @@ namespace UnityEngine
 		public Vector3 max { get { return center + size / 2; } }
 		public void SetMinMax(Vector3 min, Vector3 max) { center = (min + max) / 2; size = max - min; }
 
-		public void Encapsulate(Bounds b)
-		{
-			var lo = Vector3.Min(min, b.min);
-			var hi = Vector3.Max(max, b.max);
-			center = (lo + hi) / 2;
-			size = hi - lo;
-		}
+		public void Encapsulate(Bounds b) { SetMinMax(Vector3.Min(min, b.min), Vector3.Max(max, b.max)); }
 
 		/// <summary>Slab test: whether the ray, going forward from its origin, passes through the box.</summary>
 		public bool IntersectRay(Ray ray)
